@@ -1,0 +1,20 @@
+namespace Alvario.Modules.Logging
+{
+    using System;
+    using System.IO;
+
+    public class CmpcProgrammLogs : ProgrammLogBase, ILogManager
+    {
+        public string GetLogPath()
+        {
+            return @Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\";
+        }
+
+        public LogsResult GetLogFiles(string strPathToLog)
+        {
+            // Reads the Cmpc_ logs from the folder given by the caller, skipping names with Crash,
+            // top folder only, with a 25 MB (25*1024*1024 = 26214400 bytes) limit.
+            return GetLogFiles(strPathToLog, new[] {"Cmpc_"}, new[] {"Crash"}, SearchOption.TopDirectoryOnly, 25*1024*1024);
+        }
+    }
+}
