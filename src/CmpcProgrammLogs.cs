@@ -12,9 +12,9 @@ namespace Alvario.Modules.Logging
 
         public LogsResult GetLogFiles(string strPathToLog)
         {
-            // Reads the Cmpc_ logs from the folder given by the caller, skipping names with Crash,
-            // top folder only, with a 25 MB (25*1024*1024 = 26214400 bytes) limit.
-            return GetLogFiles(strPathToLog, new[] {"Cmpc_"}, new[] {"Crash"}, SearchOption.TopDirectoryOnly, 25*1024*1024);
+            // Reads the Cmpc_*.log files from the folder given by the caller, top folder only,
+            // with a 25 MB (25*1024*1024 = 26214400 bytes) limit.
+            return GetLogFiles(strPathToLog, new[] {"Cmpc_"}, new[] {"*.log"}, SearchOption.TopDirectoryOnly, 25*1024*1024);
         }
     }
 }

@@ -12,9 +12,8 @@ namespace Alvario.Modules.Logging
 
         public LogsResult GetLogFiles(string strPathToLog)
         {
-            // Unlike the Cmpc logs, this matches a wildcard file pattern, bds-*.txt, and takes the
-            // same Crash filter and 25 MB limit.
-            return GetLogFiles(strPathToLog, new[] {"bds-*.txt"}, new[] {"Crash"}, SearchOption.TopDirectoryOnly, 25*1024*1024);
+            // Unlike the Cmpc logs, this takes the bds-*.txt files, with the same 25 MB limit.
+            return GetLogFiles(strPathToLog, new[] {"bds-"}, new[] {"*.txt"}, SearchOption.TopDirectoryOnly, 25*1024*1024);
         }
     }
 }

@@ -4,7 +4,6 @@ namespace Alvario.Modules.Logging
     using System.Collections.Generic;
     using System.IO;
     using System.Runtime.InteropServices;
-    using System.Security.AccessControl;
     using System.Security.Permissions;
 
     using ICSharpCode.SharpZipLib.Core;
@@ -124,9 +123,8 @@ namespace Alvario.Modules.Logging
         {
             try
             {
-                AccessControlActions action = AccessControlActions.Change;
                 // Fails by throwing, which the catch below turns into false.
-                new FileIOPermission(FileIOPermissionAccess.AllAccess, action, new[] {fileName}).Demand();
+                new FileIOPermission(FileIOPermissionAccess.AllAccess, new[] {fileName}).Demand();
 
                 // obtain handle to file
                 // Filemode.Open fails if file does not already exist, which you should already know.

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Text;
-using Microsoft.Practices.Unity;
+using Unity;
 using Alvario.Infrastructure;
 using Alvario.Infrastructure.Interfaces;
 using Alvario.Modules.Logging.EnumUtilsTools;

@@ -23,8 +23,9 @@ namespace Alvario.Modules.Logging
         /// <returns></returns>
         public LogsResult GetLogFiles(string strPathToLog)
         {
-            // 26214400 bytes is 25 MB (25 × 1024 × 1024), the size cap on the selected files.
-            return GetLogFiles(strPathToLog, new[] { "MILEZO*.log" }, new[] { "*.*" }, SearchOption.TopDirectoryOnly, 26214400);
+            // Takes the MILEZO*.log files; 26214400 bytes is 25 MB (25 × 1024 × 1024), the size
+            // cap on the selected files.
+            return GetLogFiles(strPathToLog, new[] { "MILEZO" }, new[] { "*.log" }, SearchOption.TopDirectoryOnly, 26214400);
 
         }
     }

@@ -27,7 +27,7 @@ namespace Alvario.Modules.Logging
         {
             // Same filter and 25 MB cap (26214400 bytes) as the working-directory variant; only
             // the folder differs.
-            return GetLogFiles(strPathToLog, new[] { "MILEZO*.log" }, new[] { "*.*" }, SearchOption.TopDirectoryOnly, 26214400);
+            return GetLogFiles(strPathToLog, new[] { "MILEZO" }, new[] { "*.log" }, SearchOption.TopDirectoryOnly, 26214400);
 
         }
     }

@@ -3,14 +3,14 @@ using System.ComponentModel;
 
 namespace Alvario.Modules.Logging.EnumUtilsTools
 {
-    public class EnumUtils
+    public static class EnumUtils
     {
         /// <summary>
         /// Возвращает строковую константу enum по его значению
         /// </summary>
         /// <param name="value">Значение enum</param>
         /// <returns>String описание того, что находится в Description этого enum значения</returns>
-        public static string stringValueOf(Enum value)
+        public static string stringValueOf(this Enum value)
         {
             // The value must be a single named member. A combined flags value or an undefined
             // number has no field, and this line then throws.

@@ -1,0 +1,13 @@
+using System.ComponentModel;
+
+namespace Alvario.Modules.Logging.Example
+{
+    /// <summary>
+    /// The example's one screen.
+    /// </summary>
+    public enum ExampleScreen
+    {
+        [Description("Example screen")]
+        Main
+    }
+}

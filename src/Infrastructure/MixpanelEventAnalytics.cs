@@ -1,0 +1,12 @@
+namespace Alvario.Infrastructure
+{
+    /// <summary>
+    /// Mixpanel event types.
+    /// </summary>
+    public enum MixpanelEventAnalytics
+    {
+        None,
+        Track,
+        People
+    }
+}
