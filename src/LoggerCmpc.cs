@@ -19,15 +19,19 @@ namespace Alvario.Modules.Logging
         }
 
         private static ILogger _current;
+        private static readonly object _currentLock = new object();
 
         public static ILogger Current
         {
             get
             {
-                // Lazy creation without a lock; two threads on first access could both run Setup.
-                if (_current == null)
+                // Lazy creation under a lock, so that Setup runs once.
+                lock (_currentLock)
                 {
-                    _current = new LoggerCmpc();
+                    if (_current == null)
+                    {
+                        _current = new LoggerCmpc();
+                    }
                 }
 
                 return _current;

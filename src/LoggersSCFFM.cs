@@ -21,15 +21,19 @@ namespace Alvario.Modules.Logging
             _log4Net = LogManager.GetLogger("Crash_Serial");
         }
         private static ILogger _current;
+        private static readonly object _currentLock = new object();
 
         
         public static ILogger Current
         {
             get
             {
-                if (_current == null)
+                lock (_currentLock)
                 {
-                    _current = new LoggersSCFFM();
+                    if (_current == null)
+                    {
+                        _current = new LoggersSCFFM();
+                    }
                 }
 
                 return _current;
