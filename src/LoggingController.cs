@@ -309,7 +309,7 @@ namespace Alvario.Modules.Logging
             if (e.InnerException != null)
             {
                 StringBuilder s = new StringBuilder();
-                StringBuilder builder = s.AppendLine(this.GetExceptionMessageStack(e.InnerException));
+                s.AppendLine(this.GetExceptionMessageStack(e.InnerException));
                 s.AppendLine("Inner Message: " + e.Message);
                 return s.ToString();
             }
@@ -331,8 +331,8 @@ namespace Alvario.Modules.Logging
             if (e.InnerException != null)
             {
                 StringBuilder s = new StringBuilder();
-                StringBuilder builder = s.AppendLine(this.GetExceptionCallStack(e.InnerException));
-                StringBuilder builder1 = s.AppendLine("----------");
+                s.AppendLine(this.GetExceptionCallStack(e.InnerException));
+                s.AppendLine("----------");
                 s.AppendLine(e.StackTrace);
                 return s.ToString();
             }
@@ -352,8 +352,7 @@ namespace Alvario.Modules.Logging
             // The first NextValue of a performance counter can read zero, so the second sample is
             // the one used.
             upTime.NextValue();
-            double nextValue = (double)upTime.NextValue();
-            return TimeSpan.FromSeconds(nextValue);
+            return TimeSpan.FromSeconds(upTime.NextValue());
         }
 
         #endregion
