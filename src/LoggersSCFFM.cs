@@ -46,7 +46,7 @@ namespace Alvario.Modules.Logging
         /// time. Returns true when done or skipped on the first call, and false when no file
         /// appender has that name.
         /// </summary>
-        private bool ChangeLogFileName(string AppenderName)
+        private bool ChangeLogFileName(string appenderName)
         {
             if (dontchange)
             {
@@ -56,24 +56,22 @@ namespace Alvario.Modules.Logging
             foreach (var appender in _log4Net.Logger.Repository.GetAppenders())
             {
                 if (appender.Name != null)
-                    if (appender.Name.CompareTo(AppenderName) == 0)
+                    if (appender.Name.CompareTo(appenderName) == 0)
 
 
-                        if (appender is log4net.Appender.FileAppender)
+                        if (appender is log4net.Appender.FileAppender fileAppender)
                         {
-                            log4net.Appender.FileAppender fap = (log4net.Appender.FileAppender)appender;
-                            string logname = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+                            string logFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
 
                            
-                            string filneName;
-                            filneName = DateTime.UtcNow.ToString("yyyyMMdd_HHmmss");
-                            string NAmeFile = "CrashCmpc_" + filneName + ".log";
+                            string timeStamp = DateTime.UtcNow.ToString("yyyyMMdd_HHmmss");
+                            string logFileName = "CrashCmpc_" + timeStamp + ".log";
                      
 
-                            fap.File = logname + "\\" + NAmeFile;
+                            fileAppender.File = logFolder + "\\" + logFileName;
                             // ActivateOptions is needed for the new File path to take effect; it
                             // closes the old file and opens the new one.
-                            fap.ActivateOptions();
+                            fileAppender.ActivateOptions();
                             return true;
                         }
             }
@@ -82,7 +80,7 @@ namespace Alvario.Modules.Logging
 
         public void WriteToNewFile()
         {
-            bool bret = ChangeLogFileName("Crash_Serial");
+            ChangeLogFileName("Crash_Serial");
             // Trims old crash logs after switching, so the new file counts as the newest.
             LoggerSetup.CleanupLogsScffm();
         }
