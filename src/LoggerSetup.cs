@@ -26,12 +26,11 @@ namespace Alvario.Modules.Logging
             tracer.Layout = patternLayoutWithSource;
             tracer.ActivateOptions();
             hierarchy.Root.AddAppender(tracer);
-            string logname = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\";
-            string filneName;
+            string logFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\";
             // UTC time stamp with second precision; two Setup calls in the same second share a
             // file name.
-            filneName = DateTime.UtcNow.ToString("yyyyMMdd_HHmmss");
-            var SerialManagerFileAppender = new RollingFileAppender
+            string timeStamp = DateTime.UtcNow.ToString("yyyyMMdd_HHmmss");
+            var serialManagerFileAppender = new RollingFileAppender
             {
                 Name = "SerialManager",
                 Layout = patternLayoutWithSource,
@@ -40,9 +39,9 @@ namespace Alvario.Modules.Logging
                 MaxSizeRollBackups = 4,
                 MaximumFileSize = "100KB",
                 StaticLogFileName = true,
-                File = logname + "Cmpc_" + filneName + ".log",
+                File = logFolder + "Cmpc_" + timeStamp + ".log",
             };
-            SerialManagerFileAppender.ActivateOptions();
+            serialManagerFileAppender.ActivateOptions();
             var crashFileAppender = new RollingFileAppender
             {
                 Name = "Crash_Serial",
@@ -52,7 +51,7 @@ namespace Alvario.Modules.Logging
                 MaxSizeRollBackups = 4,
                 MaximumFileSize = "100KB",
                 StaticLogFileName = true,
-                File = logname + "CrashCmpc_" + filneName + ".log",
+                File = logFolder + "CrashCmpc_" + timeStamp + ".log",
             };
 
             crashFileAppender.ActivateOptions();
@@ -67,11 +66,11 @@ namespace Alvario.Modules.Logging
 
             var managerLogger = (Logger)LogManager.GetLogger("SerialManager").Logger;
             managerLogger.Additivity = false;
-            managerLogger.AddAppender(SerialManagerFileAppender);
+            managerLogger.AddAppender(serialManagerFileAppender);
             // Old logs are trimmed right after the new appenders are set up, so the just-created
             // files are the newest and kept first.
-            CleanupLogs(logname, "Cmpc_", 50 * 1024 * 1024);
-            CleanupLogs(logname, "CrashCmpc_", 50 * 1024 * 1024);
+            CleanupLogs(logFolder, "Cmpc_", 50 * 1024 * 1024);
+            CleanupLogs(logFolder, "CrashCmpc_", 50 * 1024 * 1024);
         }
 
         public static void CleanupLogsScffm()
@@ -87,15 +86,15 @@ namespace Alvario.Modules.Logging
         /// <summary>
         /// Удаление старых файлов
         /// <param name="logFolderPath">папка с лог-файлами</param>
-        /// <param name="patern">подстрока-шаблон имени файла</param><param name="maxSize">максимальный размер</param>
+        /// <param name="pattern">подстрока-шаблон имени файла</param><param name="maxSize">максимальный размер</param>
         /// </summary>
         /// <filterpriority>1</filterpriority>
-        private static void CleanupLogs(string logFolderPath, string patern, long maxSize)
+        private static void CleanupLogs(string logFolderPath, string pattern, long maxSize)
         {
             var di = new DirectoryInfo(logFolderPath);
 
             // Newest first, so the sizes of the most recent files are counted before older ones.
-            var files = di.GetFiles().Where(name => name.Name.StartsWith(patern)).OrderByDescending(file => file.CreationTime).ToList();
+            var files = di.GetFiles().Where(name => name.Name.StartsWith(pattern)).OrderByDescending(file => file.CreationTime).ToList();
             long currentSize = 0;
             foreach (var file in files)
             {
