@@ -7,7 +7,7 @@ namespace Alvario.Modules.Logging
     {
         public string GetLogPath()
         {
-            return @Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\";
+            return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\";
         }
 
         public LogsResult GetLogFiles(string strPathToLog)
